@@ -58,7 +58,7 @@ namespace _12306Bot
         /// <summary>
         /// 域名
         /// </summary>
-        private Uri uriBase = new Uri("https://dynamic.12306.cn/");
+        private Uri uriBase = new Uri(System.Configuration.ConfigurationManager.AppSettings["uriBase"]);
 
         /// <summary>
         /// 车票预订的车次信息
@@ -1175,7 +1175,7 @@ namespace _12306Bot
         private void PopIE()
         {
             // 弹出登录界面，用cookie登录
-            string strDomain = "https://dynamic.12306.cn/otsweb/";
+            string strDomain = new Uri(uriBase, "otsweb/").ToString();
             List<Cookie> lstCookie = GetAllCookies(cookconReq);
             string strValue;
             foreach (Cookie ckSub in lstCookie)
