@@ -9,9 +9,9 @@ all:
 	gcc -shared -fPIC -o bin/libwininet.so stubs/wininet.c
 
 test: all
-	mcs -nologo -target:library -out:bin/BotTests.dll -pkg:nunit -r:bin/TicketBot.exe -r:System.Windows.Forms -r:System.Drawing tests/*.cs
+	mcs -nologo -target:library -out:bin/BotTests.dll -pkg:nunit -r:bin/TicketBot.exe -r:System.Windows.Forms -r:System.Drawing -r:System.Web tests/*.cs
 	sed 's#https://dynamic.12306.cn/#http://127.0.0.1:8087/#' src/App.config > bin/BotTests.dll.config
-	cd bin && $(STUBS) xvfb-run -a -s "-screen 0 1280x1024x24" nunit-console -nologo BotTests.dll
+	cd bin && $(STUBS) xvfb-run -a -s "-screen 0 1280x1024x24" nunit-console -nologo -noshadow BotTests.dll
 
 run: all
 	sed 's#https://dynamic.12306.cn/#http://127.0.0.1:$(PORT)/#' src/App.config > bin/TicketBot.exe.config
