@@ -228,28 +228,28 @@ public class FrmMainTests
         f.Close();
     }
 
+    // A click on the captcha box fetches a new image and a new code for the session.
+    void ClickLoadsAFreshCaptcha(string strBox, string strRand)
+    {
+        FrmMain f = Init(site);
+        PictureBox pb = Ctl<PictureBox>(f, strBox);
+        object imgOld = pb.Image;
+        int i32Issued = site.Lines("passcode " + strRand + " " + site.Session(f)).Count;
+        Click(f, strBox + "_Click");
+        Assert.AreNotSame(imgOld, pb.Image);
+        WaitFor(() => site.Lines("passcode " + strRand + " " + site.Session(f)).Count == i32Issued + 1, 10);
+    }
+
     [Test]
     public void J2_ClickOnTheLoginCaptchaLoadsAFreshOne()
     {
-        FrmMain f = Init(site);
-        PictureBox pb = Ctl<PictureBox>(f, "pbLoginPassCode");
-        object imgOld = pb.Image;
-        int i32Issued = site.Lines("passcode lrand " + site.Session(f)).Count;
-        Click(f, "pbLoginPassCode_Click");
-        Assert.AreNotSame(imgOld, pb.Image);
-        WaitFor(() => site.Lines("passcode lrand " + site.Session(f)).Count == i32Issued + 1, 10);
+        ClickLoadsAFreshCaptcha("pbLoginPassCode", "lrand");
     }
 
     [Test]
     public void J3_ClickOnTheOrderCaptchaLoadsAFreshOne()
     {
-        FrmMain f = Init(site);
-        PictureBox pb = Ctl<PictureBox>(f, "pbOrderPassCode");
-        object imgOld = pb.Image;
-        int i32Issued = site.Lines("passcode randp " + site.Session(f)).Count;
-        Click(f, "pbOrderPassCode_Click");
-        Assert.AreNotSame(imgOld, pb.Image);
-        WaitFor(() => site.Lines("passcode randp " + site.Session(f)).Count == i32Issued + 1, 10);
+        ClickLoadsAFreshCaptcha("pbOrderPassCode", "randp");
     }
 
     [Test]
