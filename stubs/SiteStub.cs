@@ -38,6 +38,7 @@ class SiteStub
     static string strStationJs = "var station_names ='";
     static int i32LoginSeconds = 1800, i32MaxLogins = 100;
     static Random rnd = new Random();
+    const string strUnpaid = "您还有未处理的订单，请您到[未完成订单]进行处理！";
 
     static void Main(string[] args)
     {
@@ -138,11 +139,16 @@ class SiteStub
             res.Headers.Add("Set-Cookie", "JSESSIONID=" + ses.Id + "; Path=/otsweb");
             res.Headers.Add("Set-Cookie", "route=" + NewCode(8) + "; Path=/");
         }
-        if (ses.User != null && (DateTime.Now - ses.LoginTime).TotalSeconds > i32LoginSeconds)
+        if (!LoggedIn(ses))
         {
             ses.User = null;
         }
         return ses;
+    }
+
+    static bool LoggedIn(Session ses)
+    {
+        return ses.User != null && (DateTime.Now - ses.LoginTime).TotalSeconds <= i32LoginSeconds;
     }
 
     static string NewCode(int i32Length)
@@ -190,7 +196,7 @@ class SiteStub
         if (!CodeMatches(ses, "lrand", form["randCode"])) return Page("请输入正确的验证码！", "");
         if (strUser == null || !dicUser.ContainsKey(strUser)) return Page("登录名不存在！", "");
         if (dicUser[strUser][1] != form["user.password"]) return Page("密码输入错误，如果输错次数超过4次，用户将被锁定。", "");
-        int i32LoggedIn = dicSession.Values.Count(s => s != ses && s.User != null && (DateTime.Now - s.LoginTime).TotalSeconds <= i32LoginSeconds);
+        int i32LoggedIn = dicSession.Values.Count(s => s != ses && LoggedIn(s));
         if (i32LoggedIn >= i32MaxLogins) return Page("当前访问用户过多，请稍后重试！", "");
         ses.User = strUser;
         ses.LoginTime = DateTime.Now;
@@ -211,8 +217,13 @@ class SiteStub
     static int SeatsLeft(string[] train, string strDate, string strSeatCode)
     {
         int i32Sold;
-        dicSold.TryGetValue(train[0] + "|" + strDate + "|" + strSeatCode, out i32Sold);
+        dicSold.TryGetValue(SoldKey(train, strDate, strSeatCode), out i32Sold);
         return int.Parse(SeatClasses(train).First(s => s[1] == strSeatCode)[3]) - i32Sold;
+    }
+
+    static string SoldKey(string[] train, string strDate, string strSeatCode)
+    {
+        return train[0] + "|" + strDate + "|" + strSeatCode;
     }
 
     // One row a train that stops at both stations in that order and leaves within the time
@@ -266,7 +277,7 @@ class SiteStub
         {
             sb.Append("<td>" + seat[0] + "(" + double.Parse(seat[2]).ToString("0.0") + "元)" + (SeatsLeft(train, form["train_date"], seat[1]) > 0 ? "有票" : "无票") + "</td>\r\n");
         }
-        return Page(setUnpaid.Contains(ses.User) ? "您还有未处理的订单，请您到[未完成订单]进行处理！" : "", sb.ToString());
+        return Page(setUnpaid.Contains(ses.User) ? strUnpaid : "", sb.ToString());
     }
 
     // Takes the seats for every passenger, or answers the reason with a fresh token.
@@ -292,14 +303,14 @@ class SiteStub
         }
         if (!bToken) strMessage = "请不要重复提交！";
         else if (!CodeMatches(ses, "randp", form["randCode"])) strMessage = "请输入正确的验证码！";
-        else if (setUnpaid.Contains(ses.User)) strMessage = "您还有未处理的订单，请您到[未完成订单]进行处理！";
+        else if (setUnpaid.Contains(ses.User)) strMessage = strUnpaid;
         else if (strsTickets.Length == 0) strMessage = "请添加乘车人！";
         else if (strMessage == "" && dicWanted.Any(w => SeatsLeft(train, strDate, w.Key) < w.Value)) strMessage = "余票不足！";
         if (strMessage != "") return Page(strMessage, TokenInput(ses));
 
         foreach (KeyValuePair<string, int> w in dicWanted)
         {
-            string strKey = train[0] + "|" + strDate + "|" + w.Key;
+            string strKey = SoldKey(train, strDate, w.Key);
             dicSold[strKey] = (dicSold.ContainsKey(strKey) ? dicSold[strKey] : 0) + w.Value;
         }
         setUnpaid.Add(ses.User);
