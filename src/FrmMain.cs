@@ -81,7 +81,7 @@ namespace _12306Bot
         private bool IsPlayBeep = true;
 
         /// <summary>
-        /// 停止检索（指检索至订票）
+        /// 停止检索（指登录、检索至订票）
         /// </summary>
         public bool StopSearch = false;
 
@@ -386,9 +386,11 @@ namespace _12306Bot
         {
             //首先禁用登录的组
             gbLogin.Enabled = false;
+            StopSearch = false;
 
             // Tries to log in once. A wrong captcha or a wrong password ends it at once; any other
-            // failure keeps retrying at the login interval until the page shows "myOrderAction".
+            // failure keeps retrying at the login interval until the page shows "myOrderAction"
+            // or the user stops.
             try
             {
                 // 登录试行一次
@@ -437,6 +439,13 @@ namespace _12306Bot
                         txtLog.AppendText("登录失败\r\n");
                     }
 
+                    // Stop is checked after each wait, so no login is sent once the user stopped.
+                    if (StopSearch)
+                    {
+                        txtLog.AppendText("手动停止成功。\r\n");
+                        return false;
+                    }
+
                     txtLog.AppendText("执行第" + (i32Act++) + "次登录……");
                     try
                     {
@@ -481,9 +490,10 @@ namespace _12306Bot
             {
                 // 地址和登陆用的字符串
                 Uri uriLogin = new Uri(uriBase, "otsweb/loginAction.do?method=login");
-                // The values are joined into the body as typed, with no URL encoding.
-                string strData = "loginUser.user_name=" + txtUserName.Text +
-                    "&nameErrorFocus=&user.password=" + txtPassword.Text +
+                // The user name and password are URL-encoded, so characters such as & or + reach the
+                // site as typed.
+                string strData = "loginUser.user_name=" + HttpUtility.UrlEncode(txtUserName.Text) +
+                    "&nameErrorFocus=&user.password=" + HttpUtility.UrlEncode(txtPassword.Text) +
                     "&passwordErrorFocus=&randCode=" + txtLoginPassCode.Text +
                     "&randErrorFocus=";
 
@@ -1036,7 +1046,7 @@ namespace _12306Bot
             // Posts the confirm-passenger form using the token from strOrderPage, the train
             // fields, one passengerTickets entry per grid row and the order captcha. Repeats until
             // the reply has no site message and contains "successTicketNum", or until StopSearch
-            // is set.
+            // is set. A failed attempt, rejected or lost on the network, waits the search interval.
             string strMsg = "";
             string strRtn = "";
             int i32Act = 1;
@@ -1124,6 +1134,7 @@ namespace _12306Bot
                         // The failed reply becomes the new order page, so the next attempt takes
                         // its token from it.
                         strOrderPage = strRtn;
+                        if (!StopSearch) Thread.Sleep(Convert.ToInt32(txtSearchIntev.Text) * 1000);
                     }
                     else
                     {
@@ -1134,7 +1145,8 @@ namespace _12306Bot
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    txtLog.AppendText(ex.Message + "\r\n");
+                    if (!StopSearch) Thread.Sleep(Convert.ToInt32(txtSearchIntev.Text) * 1000);
                 }
             }
             while ((strMsg != "" || !(strRtn.Contains("successTicketNum") || strMsg.Contains("您还有未处理的订单"))) && !StopSearch);

@@ -342,7 +342,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void Login_WrongCaptchaOrPasswordEndsAtOnce()
+    public void Login_WrongCaptchaOrPasswordEndsAtOnce_OtherRefusalsRetryUntilAStop()
     {
         FrmMain f = Init(site);
         Fill(f, site, "tester", "secret", "G101", "二等座", 11);
@@ -358,6 +358,21 @@ public class FrmMainTests
         Assert.IsFalse((bool)Call(f, "ReLogin"));
         StringAssert.Contains("密码错误", Log(f));
         Assert.AreEqual(2, Count(Log(f), "次登录"));
+
+        // An unknown user is retried until a stop; the next start retries again, and a password
+        // with form characters logs in.
+        Ctl<TextBox>(f, "txtUserName").Text = "nobody";
+        Thread thrt = Worker(f, "ReLogin");
+        WaitFor(() => Count(Log(f), "次登录") == 4, 10);
+        Click(f, "btnStopSearch_Click");
+        Assert.IsTrue(thrt.Join(5000));
+        StringAssert.Contains("手动停止成功", Log(f));
+        thrt = Worker(f, "ReLogin");
+        WaitFor(() => Count(Log(f), "次登录") == 6, 10);
+        Ctl<TextBox>(f, "txtUserName").Text = "zhao";
+        Ctl<TextBox>(f, "txtPassword").Text = "secret+4&%";
+        Assert.IsTrue(thrt.Join(5000));
+        StringAssert.Contains("登录成功", Log(f));
     }
 
     [Test]
@@ -381,7 +396,7 @@ public class FrmMainTests
     public void RepeatOrderTrain_MissingSeatClassGives2_SoldOutClassSearchesAgain()
     {
         FrmMain f = Init(site);
-        Fill(f, site, "zhao", "secret4", "G101", "硬座", 11);
+        Fill(f, site, "zhao", "secret+4&%", "G101", "硬座", 11);
         Assert.IsTrue((bool)Call(f, "ReLogin"));
         Call(f, "DoOrder");
         StringAssert.Contains("找不到硬座", Log(f));
@@ -396,7 +411,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void Order_RetriesWithTheReplysToken_DropsBlankRows_AndRecordsAnUnpaidOrder()
+    public void Order_RetriesAtTheSearchIntervalWithTheReplysToken_ThroughANetworkError_DropsBlankRows_AndRecordsAnUnpaidOrder()
     {
         FrmMain f = Init(site);
         Fill(f, site, "wang", "secret3", "G101", "二等座", 13);
@@ -408,8 +423,14 @@ public class FrmMainTests
         Assert.IsTrue((bool)Call(f, "ReLogin"));
         Thread thrt = Worker(f, "DoOrder");
         WaitFor(() => Log(f).Contains("订票失败"), 30);
+        SetField(f, "uriBase", new Uri("http://127.0.0.1:1/"));
+        Thread.Sleep(500);
+        Assert.AreEqual(1, Count(Log(f), "订票失败"));
+        WaitFor(() => Log(f).Contains("ConnectFailure"), 10);
+        SetField(f, "uriBase", new Uri(site.Url));
         txtOrderPassCode.Text = strCode;
         Assert.IsTrue(thrt.Join(20000));
+        Assert.AreEqual(1, Count(Log(f), "ConnectFailure"));
         StringAssert.Contains("请输入正确的验证码", Log(f));
         StringAssert.Contains("订票至少已经部分成功", Log(f));
         Assert.AreEqual(999, Field<int>(f, "PgmAccess"));
