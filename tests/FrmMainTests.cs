@@ -206,7 +206,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J1_StartFillsTheFormAndInitializesRetryingAfterAFailure()
+    public void StartFillsTheFormAndInitializesRetryingAfterAFailure()
     {
         FrmMain f = new FrmMain();
         SetField(f, "uriBase", new Uri("http://127.0.0.1:1/"));
@@ -241,19 +241,19 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J2_ClickOnTheLoginCaptchaLoadsAFreshOne()
+    public void ClickOnTheLoginCaptchaLoadsAFreshOne()
     {
         ClickLoadsAFreshCaptcha("pbLoginPassCode", "lrand");
     }
 
     [Test]
-    public void J3_ClickOnTheOrderCaptchaLoadsAFreshOne()
+    public void ClickOnTheOrderCaptchaLoadsAFreshOne()
     {
         ClickLoadsAFreshCaptcha("pbOrderPassCode", "randp");
     }
 
     [Test]
-    public void J4_StartWithEmptyFieldsListsEveryProblemInOneBoxAndSendsNothing()
+    public void StartWithEmptyFieldsListsEveryProblemInOneBoxAndSendsNothing()
     {
         FrmMain f = new FrmMain();
         Click(f, "FrmMain_Load");
@@ -273,7 +273,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J5_StartLogsInFindsTheTrainOrdersAndHandsTheSessionToTheBrowser()
+    public void StartLogsInFindsTheTrainOrdersAndHandsTheSessionToTheBrowser()
     {
         FrmMain f = Init(site);
         Fill(f, site, "tester", "secret", "g101", "二等座", 11);
@@ -290,7 +290,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J6_StopWhilePollingResetsToStage10AndTheNextStartSkipsTheLogin()
+    public void StopWhilePollingResetsToStage10AndTheNextStartSkipsTheLogin()
     {
         FrmMain f = Init(site);
         Fill(f, site, "other", "secret2", "G105", "二等座", 12);
@@ -313,7 +313,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J7_StopPlayEndsTheBeepLoop()
+    public void StopPlayEndsTheBeepLoop()
     {
         FrmMain f = new FrmMain();
         Button btn = Ctl<Button>(f, "btnStopPlay");
@@ -327,7 +327,7 @@ public class FrmMainTests
     }
 
     [Test]
-    public void J8_ManualPopStoresEveryCookieAndOpensTheBrowserAtTheSite()
+    public void ManualPopStoresEveryCookieAndOpensTheBrowserAtTheSite()
     {
         FrmMain f = Init(site);
         File.WriteAllText(strCookieStore, "");
