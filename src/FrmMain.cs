@@ -35,13 +35,13 @@ namespace _12306Bot
         /// 创建IE Cookie,返回值为true表示成功，false表示失败
         /// </summary>
         /// <param name="lpszUrlName">Cookie使用的URL</param>
-        /// <param name="lbszCookieName">Cookie名</param>
+        /// <param name="lpszCookieName">Cookie名</param>
         /// <param name="lpszCookieData">Cookie值</param>
         /// <returns>InternetSetCookie的运行结果，true为成功，否则为失败</returns>
         [DllImport("wininet.dll", EntryPoint = "InternetSetCookie", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern bool InternetSetCookie(
             string lpszUrlName,
-            string lbszCookieName,
+            string lpszCookieName,
             string lpszCookieData
         );
 
