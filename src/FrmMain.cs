@@ -616,16 +616,16 @@ namespace _12306Bot
             try
             {
                 HttpWebResponse httpwrsRtn;
-                string strAnswer;
-                strAnswer = "otsweb/passCodeAction.do?rand=lrand";
+                string strUrl;
+                strUrl = "otsweb/passCodeAction.do?rand=lrand";
                 // An empty strRandom, as used at startup, sends the bare URL with no extra query
                 // part.
                 if (strRandom != "")
                 {
-                    strAnswer += "&" + strRandom;
+                    strUrl += "&" + strRandom;
                 }
 
-                Uri uri = new Uri(uriBase, strAnswer);
+                Uri uri = new Uri(uriBase, strUrl);
                 httpwrsRtn = WebBot.SendData(uri, ref cookconReq);
                 // The response stream is decoded directly as an image. A non-image response makes
                 // the Bitmap constructor throw, which is passed to the caller.
@@ -700,12 +700,12 @@ namespace _12306Bot
                 MatchCollection matches = re.Matches(strAnswer);
                 // Each match is the argument of a getSelected onclick. Only the first row whose
                 // leading field matches is kept, e.g. input "g101" matches a row starting "G101#".
-                foreach (Match matchess in matches)
+                foreach (Match match in matches)
                 {
                     // 判断车次，一致则取得该条车次的信息
-                    if (matchess.Groups[1].Value.Split('#')[0] == txtTrainCode.Text.ToUpper())
+                    if (match.Groups[1].Value.Split('#')[0] == txtTrainCode.Text.ToUpper())
                     {
-                        strsTrainInfo = matchess.Groups[1].Value.Split('#');
+                        strsTrainInfo = match.Groups[1].Value.Split('#');
                         break;
                     }
                 }
@@ -1001,16 +1001,16 @@ namespace _12306Bot
             try
             {
                 HttpWebResponse httpwrsRtn;
-                string strAnswer;
+                string strUrl;
                 // Same request as the login captcha with the "randp" value, so the two images are
                 // separate captchas.
-                strAnswer = "otsweb/passCodeAction.do?rand=randp";
+                strUrl = "otsweb/passCodeAction.do?rand=randp";
                 if (strRandom != "")
                 {
-                    strAnswer += "&" + strRandom;
+                    strUrl += "&" + strRandom;
                 }
 
-                Uri uri = new Uri(uriBase, strAnswer);
+                Uri uri = new Uri(uriBase, strUrl);
                 httpwrsRtn = WebBot.SendData(uri, ref cookconReq);
                 pbOrderPassCode.Image = new Bitmap(httpwrsRtn.GetResponseStream());
             }
@@ -1187,7 +1187,7 @@ namespace _12306Bot
         private void PopIE()
         {
             // 弹出登录界面，用cookie登录
-            string strDomain = new Uri(uriBase, "otsweb/").ToString();
+            string strUrl = new Uri(uriBase, "otsweb/").ToString();
             List<Cookie> lstCookie = GetAllCookies(cookconReq);
             string strValue;
             foreach (Cookie ckSub in lstCookie)
@@ -1204,11 +1204,11 @@ namespace _12306Bot
                 }
                 // The return value is ignored, so a refused cookie only shows up as a browser that
                 // is not logged in.
-                InternetSetCookie(strDomain, ckSub.Name, strValue);
+                InternetSetCookie(strUrl, ckSub.Name, strValue);
             }
             // Started by executable name, so IEXPLORE.EXE must be resolvable through the system
             // search paths.
-            Process.Start("IEXPLORE.EXE", strDomain);
+            Process.Start("IEXPLORE.EXE", strUrl);
         }
 
         /// <summary>
