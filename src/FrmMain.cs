@@ -370,7 +370,7 @@ namespace _12306Bot
 
             // Runs for both 0 and 10. At 10 the login group stays disabled because the session is
             // still valid.
-            if ((PgmAccess == 0 || PgmAccess == 10))
+            if (PgmAccess == 0 || PgmAccess == 10)
             {
                 gbSearch.Enabled = true;
                 gbOrder.Enabled = true;
@@ -405,7 +405,7 @@ namespace _12306Bot
                 {
                     txtLog.AppendText("错误信息：" + e.Message + "……");
                 }
-                string strMsg = GetPageMessage(strRtn);
+                string strMsg;
 
                 // The captcha and password checks look only at the first response. Responses
                 // inside the retry loop are only tested for "myOrderAction".
@@ -500,11 +500,8 @@ namespace _12306Bot
                 // 发送登陆数据
                 HttpWebResponse httpwrsRtn = WebBot.SendData(uriLogin, strData, ref cookconReq);
 
-                // 登陆
-                string strRtn = WebBot.ReadStream(httpwrsRtn);
-
                 // 返回结果页面
-                return strRtn;
+                return WebBot.ReadStream(httpwrsRtn);
             }
             catch (Exception ex)
             {
@@ -676,7 +673,7 @@ namespace _12306Bot
                     "&trainClass=QB%23D%23Z%23T%23K%23QT%23" +
                     "&includeStudent=00" +
                     "&seatTypeAndNum=" +
-                    "&orderRequest.start_time_str=" + System.Web.HttpUtility.UrlEncode(cbGoTime.Text));
+                    "&orderRequest.start_time_str=" + HttpUtility.UrlEncode(cbGoTime.Text));
 
                 // 发送查询授权
                 HttpWebResponse httpwrsRtn = WebBot.SendData(uri, ref cookconReq, true);
@@ -741,20 +738,20 @@ namespace _12306Bot
                     "&from_station_telecode=" + strsTrainInfo[4] +
                     "&to_station_telecode=" + strsTrainInfo[5] +
                     "&include_student=00" +
-                    "&from_station_telecode_name=" + System.Web.HttpUtility.UrlEncode(strsTrainInfo[7]) +
-                    "&to_station_telecode_name=" + System.Web.HttpUtility.UrlEncode(strsTrainInfo[8]) +
+                    "&from_station_telecode_name=" + HttpUtility.UrlEncode(strsTrainInfo[7]) +
+                    "&to_station_telecode_name=" + HttpUtility.UrlEncode(strsTrainInfo[8]) +
                     "&round_train_date=" + DateTime.Now.ToString("yyyy-MM-dd") +
                     "&round_start_time_str=00%3A00--24%3A00" +
                     "&single_round_type=1" +
                     "&train_pass_type=QB" +
                     "&train_class_arr=QB%23D%23Z%23T%23K%23QT%23" +
-                    "&start_time_str=" + System.Web.HttpUtility.UrlEncode(cbGoTime.Text) +
+                    "&start_time_str=" + HttpUtility.UrlEncode(cbGoTime.Text) +
                     "&lishi=" + strsTrainInfo[1] +
                     "&train_start_time=" + strsTrainInfo[2] +
                     "&trainno=" + strsTrainInfo[3] +
                     "&arrive_time=" + strsTrainInfo[6] +
-                    "&from_station_name=" + System.Web.HttpUtility.UrlEncode(strsTrainInfo[7]) +
-                    "&to_station_name=" + System.Web.HttpUtility.UrlEncode(strsTrainInfo[8]) +
+                    "&from_station_name=" + HttpUtility.UrlEncode(strsTrainInfo[7]) +
+                    "&to_station_name=" + HttpUtility.UrlEncode(strsTrainInfo[8]) +
                     "&ypInfoDetail=" + strsTrainInfo[9];
 
                 // 发送授权
@@ -1129,7 +1126,7 @@ namespace _12306Bot
                     // reply.
                     if (strMsg != "" || !(strRtn.Contains("successTicketNum") || strMsg.Contains("您还有未处理的订单")))
                     {
-                        txtLog.AppendText("\r\n" + GetPageMessage(strRtn) + "\r\n");
+                        txtLog.AppendText("\r\n" + strMsg + "\r\n");
                         txtLog.AppendText("订票失败，正在重试……第" + (i32Act++) + "次\r\n");
                         // The failed reply becomes the new order page, so the next attempt takes
                         // its token from it.
