@@ -1,8 +1,8 @@
 /*
  * Drives the real FrmMain through its own handlers and methods (private ones by reflection)
- * against the site stand-in of stubs/, one test a job of shared/JOBS.md, then the branches the
- * jobs rest on. Two stand-ins run: one with the default settings, which App config points at,
- * and one that drops a login after a few seconds and lets only one session log in.
+ * against the site stand-in of stubs/, one test for each thing a user does with the form, then
+ * the branches those rest on. Two stand-ins run: one with the default settings, which App config
+ * points at, and one that drops a login after a few seconds and lets only one session log in.
  */
 using System;
 using System.Collections.Generic;
