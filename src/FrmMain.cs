@@ -405,8 +405,6 @@ namespace _12306Bot
                 {
                     txtLog.AppendText("错误信息：" + e.Message + "……");
                 }
-                string strMsg;
-
                 // The captcha and password checks look only at the first response. Responses
                 // inside the retry loop are only tested for "myOrderAction".
                 if (strRtn.Contains("请输入正确的验证码"))
@@ -429,7 +427,7 @@ namespace _12306Bot
                     // before the next attempt.
                     Thread.Sleep(Convert.ToInt32(txtLoginIntev.Text) * 1000);
 
-                    strMsg = GetPageMessage(strRtn);
+                    string strMsg = GetPageMessage(strRtn);
                     if (strMsg != "")
                     {
                         txtLog.AppendText(strMsg + "\r\n");
@@ -490,8 +488,8 @@ namespace _12306Bot
             {
                 // 地址和登陆用的字符串
                 Uri uriLogin = new Uri(uriBase, "otsweb/loginAction.do?method=login");
-                // The user name and password are URL-encoded, so characters such as & or + reach the
-                // site as typed.
+                // The user name and password are URL-encoded, so characters such as & or + reach
+                // the site as typed.
                 string strData = "loginUser.user_name=" + HttpUtility.UrlEncode(txtUserName.Text) +
                     "&nameErrorFocus=&user.password=" + HttpUtility.UrlEncode(txtPassword.Text) +
                     "&passwordErrorFocus=&randCode=" + txtLoginPassCode.Text +
@@ -1043,7 +1041,8 @@ namespace _12306Bot
             // Posts the confirm-passenger form using the token from strOrderPage, the train
             // fields, one passengerTickets entry per grid row and the order captcha. Repeats until
             // the reply has no site message and contains "successTicketNum", or until StopSearch
-            // is set. A failed attempt, rejected or lost on the network, waits the search interval.
+            // is set. A failed attempt, rejected or lost on the network, waits the search
+            // interval.
             string strMsg = "";
             string strRtn = "";
             int i32Act = 1;
